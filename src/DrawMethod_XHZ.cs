@@ -25,9 +25,9 @@ namespace DrawMethod_XHZ
                 double L = d["L"];
                 double W = d["W"];
                 double W1 = d["W1"];
-                double alpha_h = d["ha"] * (Math.PI) / 180;
-                double alpha_v = d["va"] * (Math.PI) / 180;
-                double alpha_0 = d["a"] * (Math.PI) / 180;
+                double alpha_h = d["ha"] * Math.PI / 180;
+                double alpha_v = d["va"] * Math.PI / 180;
+                double alpha_0 = d["a"] * Math.PI / 180;
                 // d0 is a fixed chamfer size on the four inner corners, independent of the inputs.
                 // Each inner profile therefore needs H > 2*d0.
                 double d0 = 0.05;
