@@ -38,9 +38,6 @@ namespace DrawMethod_XHZ
                 // Dividing by Cos(alpha_h) widens the section cut square to the X axis. For
                 // example, W=2 at ha=60 gives W0=4.
                 double W0 = W / Math.Cos(alpha_h);
-                // W0x is never read. The lower profiles offset their Y by Tan(-alpha_h)*L1
-                // directly.
-                double W0x = Math.Tan(alpha_h) * L1;
                 double W1x = W1 / Math.Cos(alpha_h);
                 double Wx = W0 + W1x * 2;
                 double alpha_hh = -alpha_h;
